@@ -1,0 +1,7 @@
+namespace LandaRen
+{
+    interface IRefItem
+    {
+        void save();
+    }
+}

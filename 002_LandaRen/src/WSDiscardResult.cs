@@ -1,0 +1,8 @@
+namespace LandaRen
+{
+    public enum WSDiscardResult
+    {
+        DISCARD = 0,
+        SUBMIT = 1
+    }
+}

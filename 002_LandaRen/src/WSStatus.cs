@@ -1,0 +1,9 @@
+namespace LandaRen
+{
+    public enum WSStatus
+    {
+        NONE = 0,
+        RUNNING = 1,
+        SUSPEND = 2,
+    }
+}
