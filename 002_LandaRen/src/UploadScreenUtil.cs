@@ -100,7 +100,7 @@ namespace LandaRen
                 uploadRecord.UserID.ToString() + salt +
                 uploadRecord.Screenrecordid.ToString() + salt +
                 uploadRecord.LogTime.ToString() + salt +
-                uploadRecord.Filecrc32.ToString() + salt, "HMAC_KEY_PLACEHOLDER");
+                uploadRecord.Filecrc32.ToString() + salt, "<HMAC_SIGNING_KEY>");
             string screenFolder = uploadRecord.ScreenFolder;        //截图文件存放路径
             string configFolder = uploadRecord.ConfigFolder;    //截图完成log
             // Positional arguments for the uploader; the order must match what the uploader
