@@ -18,7 +18,6 @@ namespace Tests
             ClientMgr.GetInstance();
             string marker = Guid.NewGuid().ToString();
             new Log(typeof(StartTests)).Info(marker);
-            log4net.LogManager.Shutdown();
 
             string log = AppSettings.GetInstance().CurrentAppFolder + "LandaRen.log";
             Assert.Contains("[ProcessID ", File.ReadAllText(log));

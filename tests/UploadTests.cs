@@ -88,3 +88,25 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    public class UCloudResultTests
+    {
+        [Fact]
+        public void MissingFullImageFailsTheUpload()
+        {
+            string dir = StandIns.NewFolder();
+            Environment.SetEnvironmentVariable("UCLOUD_STUB_ROOT", StandIns.NewFolder());
+            StandIns.WriteImage(dir + "screen_1_thumb.jpg");
+            UploadScreenRequestRecord record = new UploadScreenRequestRecord();
+            record.LogTime = "1";
+            record.Screenrecordid = "1";
+            record.ScreenFolder = dir;
+            record.S3BucketName1 = "full";
+            record.S3BucketName2 = "thumb";
+            record.BUCloud = true;
+            Assert.False(UploadScreenUtil.uploadScreenShotToCloud(record));
+        }
+    }
+}

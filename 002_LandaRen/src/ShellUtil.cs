@@ -360,11 +360,6 @@ namespace LandaRen
                 {
                     strCurrentBuildNumber = key.GetValue("CurrentBuildNumber").ToString();
                 }
-                if (strProductName != null && strProductName.Length > 0)
-                {
-                    // Only the first character of the product name is kept.
-                    strProductName = strProductName.Substring(0, 1);
-                }
                 strOSName = String.Format("{0} version {1}.{2} {3}", strProductName, strCurrentVersion, strCurrentBuildNumber, strCSDVersion);
             }
             catch (Exception e)
@@ -376,10 +371,8 @@ namespace LandaRen
         }
         public static String GetCurrentTimeString()
         {
-            // The epoch literal is parsed as local time and is one second past midnight, while
-            // UtcNow is UTC, so the result is offset by the local UTC offset plus one second.
-            // Int32 overflows in 2038.
-            return Convert.ToInt32((DateTime.UtcNow - DateTime.Parse("1970-01-01 00:00:01")).TotalSeconds).ToString();
+            // Whole seconds since 1970-01-01 00:00:00 UTC. Int32 overflows in 2038.
+            return ((int)(DateTime.UtcNow - DateTime.Parse("1970-01-01 00:00:00")).TotalSeconds).ToString();
         }
 
         /// <summary>

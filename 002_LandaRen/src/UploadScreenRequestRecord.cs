@@ -238,6 +238,7 @@ namespace LandaRen
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_NOTICE, Notice);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_RECORD_ID, Screenrecordid);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SERVER_SIG, Serversig);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_SAVER, Screensaver);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_KEY, S3BucketKey);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME0, S3BucketName0);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME1, S3BucketName1);

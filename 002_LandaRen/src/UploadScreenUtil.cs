@@ -228,8 +228,8 @@ namespace LandaRen
         }
 
         /// <summary>
-        /// bSuccess reflects only the last file that exists and was attempted, so an earlier
-        /// failure can be masked; false if no file exists.
+        /// True only when the full image and every other existing file were stored; a missing
+        /// full image fails the upload, as it does in the S3 uploader.
         /// </summary>
         static private bool doUploadScreenDirectToUCloud(UploadScreenRequestRecord uploadRecord)
         {
@@ -251,11 +251,11 @@ namespace LandaRen
             {
                 // The thumbnail and the video frame both go to bucket 2, the full image to bucket
                 // 1.
-                bSuccess = ShellUtil.UCloud_Upload(sThumbScreenShotFile, sCloudThumbScreenShotFile, uploadRecord.S3BucketName2);
+                bSuccess = ShellUtil.UCloud_Upload(sThumbScreenShotFile, sCloudThumbScreenShotFile, uploadRecord.S3BucketName2) && bSuccess;
             }
             if (File.Exists(sVedioScreenShotFile))
             {
-                bSuccess = ShellUtil.UCloud_Upload(sVedioScreenShotFile, sCloudVedioScreenShotFile, uploadRecord.S3BucketName2);
+                bSuccess = ShellUtil.UCloud_Upload(sVedioScreenShotFile, sCloudVedioScreenShotFile, uploadRecord.S3BucketName2) && bSuccess;
             }
             return bSuccess;
         }
