@@ -16,7 +16,7 @@ node stubs/s3rver.js "$S3_PORT" "$data/s3" landaren-temp landaren-full landaren-
 s3=$!
 node stubs/wsserver.js "$WS_PORT" "$data/ws" &
 ws=$!
-trap 'kill $s3 $ws; rm -rf "$data"' EXIT
+trap 'kill $s3 $ws 2>/dev/null; rm -rf "$data"' EXIT
 for port in "$S3_PORT" "$WS_PORT"; do
   for _ in $(seq 50); do (echo >"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break; sleep 0.2; done
 done

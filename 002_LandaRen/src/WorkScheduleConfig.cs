@@ -34,13 +34,14 @@ namespace LandaRen
                 doc.LoadXml(value);
                 XmlElement schedule = doc.DocumentElement;
                 List<string> weekDays = new List<string>();
-                foreach (string day in schedule.GetAttribute(ATTR_DAYS).Split(','))
+                foreach (string item in schedule.GetAttribute(ATTR_DAYS).Split(','))
                 {
-                    if (day.Trim().Length != 1 || day.Trim()[0] < '1' || day.Trim()[0] > '7')
+                    string day = item.Trim();
+                    if (day.Length != 1 || day[0] < '1' || day[0] > '7')
                     {
-                        throw new FormatException("Invalid work day: " + day);
+                        throw new FormatException("Invalid work day: " + item);
                     }
-                    weekDays.Add(day.Trim());
+                    weekDays.Add(day);
                 }
                 TimeSpan startTime = TimeSpan.ParseExact(schedule.GetAttribute(ATTR_START), TIME_FORMAT, CultureInfo.InvariantCulture);
                 TimeSpan endTime = TimeSpan.ParseExact(schedule.GetAttribute(ATTR_END), TIME_FORMAT, CultureInfo.InvariantCulture);
