@@ -95,6 +95,8 @@ namespace Tests
             record.BUCloud = true;
             record.ScreenFolder = "/tmp/screens/";
             record.ProxyPort = 3128;
+            record.UploadUrl = "http://ws.test/upload?a=1&b=2";
+            record.ProxyPassword = "p<w>&\"'";
             Assert.True(record.writeToFile(file));
 
             UploadScreenRequestRecord parsed = new UploadScreenRequestRecord();
@@ -111,6 +113,8 @@ namespace Tests
             Assert.True(parsed.BUCloud);
             Assert.Equal("/tmp/screens/", parsed.ScreenFolder);
             Assert.Equal(3128, parsed.ProxyPort);
+            Assert.Equal("http://ws.test/upload?a=1&b=2", parsed.UploadUrl);
+            Assert.Equal("p<w>&\"'", parsed.ProxyPassword);
 
             Assert.False(parsed.parseFromFile(file + ".missing"));
         }
@@ -203,6 +207,7 @@ namespace Tests
             Assert.Equal(0, StringUtil.StrToInt("-5"));
             Assert.Equal(0, StringUtil.StrToInt(" 5"));
             Assert.Equal(2147483647, StringUtil.StrToInt("2147483647"));
+            Assert.Equal(0, StringUtil.StrToInt("\uFF11\uFF12"));
             Assert.False(StringUtil.isNumberic(""));
             Assert.True(StringUtil.isNumberic("007"));
         }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
 using LandaRen;
 using Microsoft.Win32;
 using Xunit;
@@ -12,6 +14,30 @@ namespace Tests
         {
             Assert.Equal(3, ShellUtil.RunCmdWaitExit("/bin/sh", "-c \"exit 3\""));
             Assert.Equal(-1, ShellUtil.RunCmdWaitExit("/no/such/program", ""));
+        }
+
+        [Fact]
+        public void CmdCommandsFinishWhateverTheirOutput()
+        {
+            // A stand-in cmd.exe on the PATH: "/c" runs its arguments, else it reads commands from stdin.
+            string dir = StandIns.NewFolder();
+            File.WriteAllText(dir + "cmd.exe", "#!/bin/sh\nif [ \"$1\" = /c ]; then shift; exec sh -c \"$*\"; fi\nexec sh\n");
+            ShellUtil.RunCmdWaitExit("/bin/chmod", "+x " + dir + "cmd.exe");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                Task<int> command = Task.Run(() => ShellUtil.ExecuteCommand("head -c 200000 /dev/zero; exit 4"));
+                Assert.True(command.Wait(20000));
+                Assert.Equal(4, command.Result);
+                Task<int> commandEx = Task.Run(() => ShellUtil.ExecuteCommandEx("/c head -c 200000 /dev/zero"));
+                Assert.True(commandEx.Wait(20000));
+                Assert.Equal(0, commandEx.Result);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
 
         [Fact]

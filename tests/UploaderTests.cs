@@ -65,6 +65,11 @@ namespace Tests
             S3Sample.Program.Main(Args("DEADBEEF"));
             Assert.Contains("Invalid File CRC Detected", LogText());
 
+            string[] missingBucket = Args(crc);
+            missingBucket[3] = "landaren-missing";
+            S3Sample.Program.Main(missingBucket);
+            Assert.False(File.Exists(_dir + "success_" + _time + ".log"));
+
             File.Delete(_dir + "screen_" + _time + ".jpg");
             S3Sample.Program.Main(Args(""));
             Assert.Contains("Critical Error - File " + _dir, LogText());

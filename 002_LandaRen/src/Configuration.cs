@@ -60,7 +60,7 @@ namespace LandaRen
 
         //Uploader to use
         private string _uploadWSAppAbbr = Config_Const.Attr_Upload_WS_V_HTTP; //Keeping this variable to track the uploader in cart of config change from Preference dialog
-        private string _uploadWSApp = "procUploadWinInet.exe";
+        private string _uploadWSApp = "procUpload.exe";
 
         private bool _timeTracker_On;
         private bool _has_sound;
@@ -271,6 +271,9 @@ namespace LandaRen
         
 
             //18..
+            nodeValue = GetValueByKey(doc, Config_Const.Node_Startup, Config_Const.Attr_Startup_On);
+            Startup_On = StringUtil.StrToBool(nodeValue);
+
             nodeValue = GetValueByKey(doc, Config_Const.Node_Startup, Config_Const.Attr_Startup_ShowWidget);      
             Startup_ShowWidget = StringUtil.StrToBool(nodeValue);
             if (nodeValue.Length == 0)

@@ -136,13 +136,15 @@ namespace LandaRen
                 proc.StartInfo.CreateNoWindow = true;
 
                 proc.Start();
+                // Stdout and stderr are drained in the background, so a command producing a lot of
+                // output cannot fill the pipe and block the wait below.
+                proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
                 proc.StandardInput.WriteLine(param);
-                // The command line was already written before AutoFlush is set, so it leaves the
-                // buffer only when the stream is flushed or the process reads it.
                 proc.StandardInput.AutoFlush = true;
+                // Closing stdin sends the command and ends cmd's input, so cmd exits after it.
+                proc.StandardInput.Close();
 
-                // Stdout and stderr are redirected but never read, so a command producing a lot of
-                // output can fill the pipe and block this wait.
                 proc.WaitForExit();
 
                 return proc.ExitCode;
@@ -171,7 +173,8 @@ namespace LandaRen
                     RedirectStandardOutput = true
                 }))
                 {
-                    // Stdout is redirected and never drained, so heavy output can stall this wait.
+                    // Stdout is drained first, so heavy output cannot fill the pipe and stall the wait.
+                    p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
 
                     return p.ExitCode;
@@ -239,7 +242,9 @@ namespace LandaRen
             proc.Start();
             proc.WaitForExit();
 
-            return proc.ExitCode;
+            int code = proc.ExitCode;
+            proc.Close();
+            return code;
         }
 
         /// <summary>
@@ -310,6 +315,7 @@ namespace LandaRen
             {
                 path = key.GetValue("Landaren Client").ToString();
             }
+            key.Close();
             if (StringUtil.IsEmpty(path))
             {
                 return false;
@@ -360,6 +366,7 @@ namespace LandaRen
                 {
                     strCurrentBuildNumber = key.GetValue("CurrentBuildNumber").ToString();
                 }
+                key.Close();
                 strOSName = String.Format("{0} version {1}.{2} {3}", strProductName, strCurrentVersion, strCurrentBuildNumber, strCSDVersion);
             }
             catch (Exception e)
@@ -443,8 +450,7 @@ namespace LandaRen
 
         /// <summary>
         /// The quoted cmd becomes argv[0] in the command line because lpApplicationName is null.
-        /// Always returns 0 after a successful launch, whatever the child's exit code; -1 only when
-        /// CreateProcess fails.
+        /// Returns the child's exit code after a successful launch; -1 when CreateProcess fails.
         /// </summary>
         public static int CreateProcessWait(string cmd, string param)
         {
@@ -476,7 +482,7 @@ namespace LandaRen
             GetExitCodeProcess(pi.hProcess, ref uiExitCode);
             CloseHandle(pi.hProcess);
             CloseHandle(pi.hThread);
-            return 0;
+            return (int)uiExitCode;
         }
 
 

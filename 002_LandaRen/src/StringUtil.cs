@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Globalization;
+using System.Security.Cryptography;
 
 namespace LandaRen
 {
@@ -14,8 +15,8 @@ namespace LandaRen
 
 
          /// <summary>
-         /// Char.IsNumber also accepts non-ASCII digits and numerals such as superscripts, which
-         /// Int32.Parse may reject. Leading or trailing spaces make this false.
+         /// Only the ASCII digits 0-9 count, the digits Int32.Parse reads. Leading or trailing
+         /// spaces make this false.
          /// </summary>
          public static bool isNumberic(string value)
          {
@@ -26,7 +27,7 @@ namespace LandaRen
 
              for (int i = 0; i < value.Length; i++)
              {
-                 if (!Char.IsNumber(value, i))
+                 if (value[i] < '0' || value[i] > '9')
                  {
                      return false;
                  }
@@ -110,7 +111,7 @@ namespace LandaRen
              try
              {
                  // Requires exactly eight digits in yyyyMMdd form, e.g. "20240131".
-                 DateTime dt = DateTime.ParseExact(value, "yyyyMMdd", CultureInfo.CurrentCulture);
+                 DateTime dt = DateTime.ParseExact(value, "yyyyMMdd", CultureInfo.InvariantCulture);
              }
              catch (Exception)
              {
@@ -151,8 +152,8 @@ namespace LandaRen
          }
 
          /// <summary>
-         /// A new time-seeded Random per call, so calls within the same tick can return identical
-         /// codes.
+         /// Each symbol comes from the cryptographic generator; bytes of 252 and above are drawn
+         /// again so that all 21 symbols are equally likely.
          /// </summary>
          public static String GenChkCode(int len)
          {
@@ -161,11 +162,17 @@ namespace LandaRen
                  return "";
              }
 
-             Random ramdon = new Random();
+             RandomNumberGenerator ramdon = RandomNumberGenerator.Create();
+             byte[] draw = new byte[1];
              String retStr = "";
              for (int index = 0; index < len; index++)
              {
-                 retStr += character[ramdon.Next(character.Length)];
+                 do
+                 {
+                     ramdon.GetBytes(draw);
+                 }
+                 while (draw[0] >= 252);
+                 retStr += character[draw[0] % character.Length];
              }
              return retStr;
          }

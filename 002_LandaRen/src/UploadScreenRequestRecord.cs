@@ -4,6 +4,7 @@ using System.Text;
 using System.Xml;
 using System.IO;
 using System.Reflection;
+using LandaRen.Util;
 
 namespace LandaRen
 {
@@ -226,35 +227,35 @@ namespace LandaRen
             buff.Append("<CACHE>\n");
             buff.AppendFormat("<REQUEST>\n");
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_UPLOAD_TYPE, UploadType);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_ACTION, Action);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_USER_ID, UserID);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROJECT_ID, ProjectID);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_ACTION, XMLUtil.XMLEncode(Action));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_USER_ID, XMLUtil.XMLEncode(UserID));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROJECT_ID, XMLUtil.XMLEncode(ProjectID));
 
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_LOGTIME, LogTime);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_MYTIME, MyTime);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_FILECRC32, Filecrc32);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_CACHE_DIGEST, Cachedigest);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_LOGTIME, XMLUtil.XMLEncode(LogTime));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_MYTIME, XMLUtil.XMLEncode(MyTime));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_FILECRC32, XMLUtil.XMLEncode(Filecrc32));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_CACHE_DIGEST, XMLUtil.XMLEncode(Cachedigest));
             
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_NOTICE, Notice);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_RECORD_ID, Screenrecordid);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SERVER_SIG, Serversig);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_SAVER, Screensaver);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_KEY, S3BucketKey);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME0, S3BucketName0);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME1, S3BucketName1);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME2, S3BucketName2);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_NOTICE, XMLUtil.XMLEncode(Notice));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_RECORD_ID, XMLUtil.XMLEncode(Screenrecordid));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SERVER_SIG, XMLUtil.XMLEncode(Serversig));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_SAVER, XMLUtil.XMLEncode(Screensaver));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_KEY, XMLUtil.XMLEncode(S3BucketKey));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME0, XMLUtil.XMLEncode(S3BucketName0));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME1, XMLUtil.XMLEncode(S3BucketName1));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_S3BUCKET_NAME2, XMLUtil.XMLEncode(S3BucketName2));
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_UPLOAD_S3VER, UploadS3Ver);
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_UCLOUD, BUCloud);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_NUM_TRY, NumTry);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_FOLDER, ScreenFolder);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_CONFIG_FOLDER, ConfigFolder);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_NUM_TRY, XMLUtil.XMLEncode(NumTry));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_SCREEN_FOLDER, XMLUtil.XMLEncode(ScreenFolder));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_CONFIG_FOLDER, XMLUtil.XMLEncode(ConfigFolder));
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_IMAGE_LOGGING_ON, ImageLoggingOn);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_UPLOAD_URL, UploadUrl);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_UPLOAD_URL, XMLUtil.XMLEncode(UploadUrl));
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_ON, ProxyOn);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_HOST, ProxyHost);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_HOST, XMLUtil.XMLEncode(ProxyHost));
             buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_PORT, ProxyPort);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_USERNAME, ProxyUsername);
-            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_PASSWORD, ProxyPassword);
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_USERNAME, XMLUtil.XMLEncode(ProxyUsername));
+            buff.AppendFormat("<{0}>{1}</{0}>\n", FIELD_PROXY_PASSWORD, XMLUtil.XMLEncode(ProxyPassword));
             buff.Append("</REQUEST>\n");
             buff.Append("</CACHE>\n");
 

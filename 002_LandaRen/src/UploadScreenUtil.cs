@@ -135,8 +135,7 @@ namespace LandaRen
             if (nRet != 0)
             {
                 // A non-zero code from the first launch, including -1 for an exception, leads to a
-                // second run through native CreateProcess; that path returns 0 on any successful
-                // launch.
+                // second run through native CreateProcess, which returns the child's exit code.
                 nRet = ShellUtil.CreateProcessWait(cmd, param);
             }
             return nRet;

@@ -223,15 +223,21 @@ namespace S3Sample
                         WriteToLog(TYPE_LOG, "File #" + qq.ToString() + " verification passed");
                         WriteToLog(TYPE_TRACE, "File #" + qq.ToString() + " verification passed");
 
+                        bool bCopied = false;
                         try
                         {
                             CopyObject(client, TEMP_BUCKET_NAME, userID, _key, dest_bucket_name, "", _key);
+                            bCopied = true;
                             DeleteObject(client, TEMP_BUCKET_NAME, userID, _key);
                         }
                         catch (Exception e)
                         {
                             WriteToLog(TYPE_LOG, "Error (Ignored): " + e.Message);
                             WriteToLog(TYPE_TRACE, "Error (Ignored): " + e.Message);
+                            if (!bCopied)
+                            {
+                                return false;
+                            }
                         }
                     }
                     else
