@@ -35,7 +35,7 @@ namespace S3Sample
             string tempS3Keys; //A String that encodes the s3_access and s3_secret_access key
             string tempBucketName; //The temp s3 bucket to put the file
             string permBucketName; //The destination bucket
-            string permBucketName2; //The destination bucket for thumbnails
+            string permBucketNameThumb; //The destination bucket for thumbnails
             string authToken;
             string userIDToken;
             string screenIDToken;
@@ -79,13 +79,13 @@ namespace S3Sample
             authToken = args[1];
             tempBucketName = args[2];
             permBucketName = args[3];
-            permBucketName2 = args[4];
+            permBucketNameThumb = args[4];
             userIDToken = args[5];
             screenIDToken = args[6];
             logTimeToken = args[7];
             fileCRC = args[8];
-            bLogging = (args[9] == "1") ? true : false;
-            bTrace = (args[10] == "1") ? true : false;
+            bLogging = args[9] == "1";
+            bTrace = args[10] == "1";
             imageDir = args[11];
             LOGPATH = args[12];
             imageDir = normalizeDirPath(imageDir);
@@ -127,7 +127,7 @@ namespace S3Sample
             //Set the bucketnames globally
             TEMP_BUCKET_NAME = tempBucketName;
             PERM_BUCKET_NAME_FULL = permBucketName;
-            PERM_BUCKET_NAME_THUMB = permBucketName2;
+            PERM_BUCKET_NAME_THUMB = permBucketNameThumb;
 
             bFinalResult = false;
             try
@@ -163,50 +163,48 @@ namespace S3Sample
             };
             AmazonS3Client client = new AmazonS3Client(AWS_ACCESS_KEY, AWS_SECRET_KEY, config);
             string dest_bucket_name = "";
-            //local variables under a subfolder
-            string local_full_img_name = "screen_" + screenID + ".jpg";
-            string local_thumb_img_name = "screen_thumb_" + screenID + ".jpg";
-            string local_video_menu = "video_" + screenID + ".jpg"; //similar to thumb + video icon
-            string keyThumbName = "screen_" + logTime + ".jpg";
-            string keyThumbName2 = "screen_" + logTime + "_thumb.jpg";
-            string keyThumbName3 = "video_" + logTime + ".jpg";
+            //keys in the buckets
+            string full_img_key = "screen_" + screenID + ".jpg";
+            string thumb_img_key = "screen_thumb_" + screenID + ".jpg";
+            string video_img_key = "video_" + screenID + ".jpg"; //similar to thumb + video icon
+            string full_img_file = "screen_" + logTime + ".jpg";
+            string thumb_img_file = "screen_" + logTime + "_thumb.jpg";
+            string video_img_file = "video_" + logTime + ".jpg";
             string currentImage = "";
             string inputKey = "";
 
-            for (int qq = 0; qq <= 2; qq++)
+            for (int fileIndex = 0; fileIndex <= 2; fileIndex++)
             {
-                if (qq == 0)
+                if (fileIndex == 0)
                 {
                     //get the full screenshot
-                    currentImage = imagePath + keyThumbName;
-                    inputKey = local_full_img_name;
+                    currentImage = imagePath + full_img_file;
+                    inputKey = full_img_key;
                     dest_bucket_name = PERM_BUCKET_NAME_FULL;
                 }
-                else if (qq == 1)
+                else if (fileIndex == 1)
                 {
-                    currentImage = imagePath + keyThumbName2;
-                    inputKey = local_thumb_img_name;
+                    currentImage = imagePath + thumb_img_file;
+                    inputKey = thumb_img_key;
                     dest_bucket_name = PERM_BUCKET_NAME_THUMB;
                 }
-                else if (qq == 2)
+                else if (fileIndex == 2)
                 {
-                    currentImage = imagePath + keyThumbName3;
-                    inputKey = local_video_menu;
+                    currentImage = imagePath + video_img_file;
+                    inputKey = video_img_key;
                     dest_bucket_name = PERM_BUCKET_NAME_THUMB;
                 }
-
-                string _key = inputKey;
 
                 if (File.Exists(currentImage))
                 {
-                    bool bCleaned = false;
-                    if (!bCleaned)
+                    bool bVerified = false;
+                    if (!bVerified)
                     {
                         //should be Informational = it'll succeed later sometimes (MS issue)
                         try
                         {
-                            WriteToLog(TYPE_TRACE, "Uploading file " + currentImage + " to Repository with key " + _key + " in bucket " + TEMP_BUCKET_NAME);
-                            UploadS3Object(client, TEMP_BUCKET_NAME, userID, _key, currentImage);
+                            WriteToLog(TYPE_TRACE, "Uploading file " + currentImage + " to Repository with key " + inputKey + " in bucket " + TEMP_BUCKET_NAME);
+                            UploadS3Object(client, TEMP_BUCKET_NAME, userID, inputKey, currentImage);
                             WriteToLog(TYPE_TRACE, "Successfully uploaded file.");
                         }
                         catch (Exception e)
@@ -215,20 +213,20 @@ namespace S3Sample
                             WriteToLog(TYPE_TRACE, "Error (Ignored): " + e.Message);
                         }
                         //VerifyFile here
-                        bCleaned = VerifyFile(client, currentImage, TEMP_BUCKET_NAME, userID, _key);
+                        bVerified = VerifyFile(client, currentImage, TEMP_BUCKET_NAME, userID, inputKey);
                     }
 
-                    if (bCleaned)
+                    if (bVerified)
                     {
-                        WriteToLog(TYPE_LOG, "File #" + qq.ToString() + " verification passed");
-                        WriteToLog(TYPE_TRACE, "File #" + qq.ToString() + " verification passed");
+                        WriteToLog(TYPE_LOG, "File #" + fileIndex.ToString() + " verification passed");
+                        WriteToLog(TYPE_TRACE, "File #" + fileIndex.ToString() + " verification passed");
 
                         bool bCopied = false;
                         try
                         {
-                            CopyObject(client, TEMP_BUCKET_NAME, userID, _key, dest_bucket_name, "", _key);
+                            CopyObject(client, TEMP_BUCKET_NAME, userID, inputKey, dest_bucket_name, "", inputKey);
                             bCopied = true;
-                            DeleteObject(client, TEMP_BUCKET_NAME, userID, _key);
+                            DeleteObject(client, TEMP_BUCKET_NAME, userID, inputKey);
                         }
                         catch (Exception e)
                         {
@@ -242,14 +240,14 @@ namespace S3Sample
                     }
                     else
                     {
-                        WriteToLog(TYPE_LOG, "File #" + qq.ToString() + " verification failed");
-                        WriteToLog(TYPE_TRACE, "File #" + qq.ToString() + " verification failed");
+                        WriteToLog(TYPE_LOG, "File #" + fileIndex.ToString() + " verification failed");
+                        WriteToLog(TYPE_TRACE, "File #" + fileIndex.ToString() + " verification failed");
                         return false;
                     }
                 }
                 else
                 {
-                    if (qq == 0)
+                    if (fileIndex == 0)
                     {
                         WriteToLog(TYPE_LOG, "Critical Error - File " + currentImage + " not found");
                         WriteToLog(TYPE_TRACE, "Critical Error - File " + currentImage + " not found");
@@ -388,22 +386,22 @@ namespace S3Sample
                logTime + GAP + 					// Verifies Random time encoded Filename
                fileCRC + GAP;						// CRC
             string hmac = HMACSHA1Encryption.CalculateDigest(key, objStr);
-            bool ififOK = hmac.ToLower() == authToken.ToLower();
-            WriteToLog(TYPE_LOG, "AuthTokenMatch=[" + ififOK.ToString() + "] AuthToken=[" + authToken + "]");
-            WriteToLog(TYPE_TRACE, "AuthTokenMatch=[" + ififOK.ToString() + "] AuthToken=[" + authToken + "]");
-            return ififOK;
+            bool bMatch = hmac.ToLower() == authToken.ToLower();
+            WriteToLog(TYPE_LOG, "AuthTokenMatch=[" + bMatch.ToString() + "] AuthToken=[" + authToken + "]");
+            WriteToLog(TYPE_TRACE, "AuthTokenMatch=[" + bMatch.ToString() + "] AuthToken=[" + authToken + "]");
+            return bMatch;
         }
 
         private static bool verifyCRC(string fileCRC, string fileName)
         {
             string clientFileCRC = CRC32Utility.CalculateCRC(fileName);
-            bool ififOK = fileCRC.ToLower() == clientFileCRC.ToLower() ||
+            bool bMatch = fileCRC.ToLower() == clientFileCRC.ToLower() ||
               fileCRC.ToLower() == ("0x" + clientFileCRC).ToLower();
 
-            WriteToLog(TYPE_LOG, "CRCMatch=[" + ififOK.ToString() + "] CRC=[" + fileCRC + "] CalculatedCRC=[" + clientFileCRC + "]");
-            WriteToLog(TYPE_TRACE, "CRCMatch=[" + ififOK.ToString() + "] CRC=[" + fileCRC + "] CalculatedCRC=[" + clientFileCRC + "]");
+            WriteToLog(TYPE_LOG, "CRCMatch=[" + bMatch.ToString() + "] CRC=[" + fileCRC + "] CalculatedCRC=[" + clientFileCRC + "]");
+            WriteToLog(TYPE_TRACE, "CRCMatch=[" + bMatch.ToString() + "] CRC=[" + fileCRC + "] CalculatedCRC=[" + clientFileCRC + "]");
 
-            return ififOK;
+            return bMatch;
         }
         private static void decypherS3Tokens(string s3TokenString, ref string s3AccessKey, ref string s3SecretKey)
         {
@@ -429,8 +427,7 @@ namespace S3Sample
         private static void CreateStatusFile(String logTime, String localFolderName)
         {
             String successPath = localFolderName + "success_" + logTime + ".log";
-            String tempStr1 = "1";
-            System.IO.File.WriteAllText(successPath, tempStr1);
+            System.IO.File.WriteAllText(successPath, "1");
         }
         private static string normalizeDirPath(string s)
         {
