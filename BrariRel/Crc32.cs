@@ -30,7 +30,7 @@ namespace BrariRel
         /// <summary>Resets internals.</summary> 
         public override void Initialize()
         {
-            hash = CRC_POLYNOM_MIN;
+            hash = CRC_SEED;
         }
 
         /// <summary>Pushes input data through the hash algorithm.</summary> 
@@ -52,7 +52,7 @@ namespace BrariRel
         /// The standard Crc polynomial.
         /// </summary> 
         public const UInt32 CRC_POLYNOM_DEFAULT = 0xEDB88320;
-        private const UInt32 CRC_POLYNOM_MIN = 0xFFFFFFFF;
+        private const UInt32 CRC_SEED = 0xFFFFFFFF;
 
         #region calculation
 

@@ -30,8 +30,8 @@ namespace BrariRel
             int j = 0;
             for (int i = 0; i < input.Length; i = i + 2)
             {
-                string aa = input.Substring(i, 2);
-                b[j++] = byte.Parse(aa, System.Globalization.NumberStyles.AllowHexSpecifier);
+                string hexPair = input.Substring(i, 2);
+                b[j++] = byte.Parse(hexPair, System.Globalization.NumberStyles.AllowHexSpecifier);
             }
             return b;
         }
