@@ -274,9 +274,9 @@ namespace LandaRen
                     strMaxD = strD;
                 }
             }
-            if (StringUtil.isNumberic(strMaxD))
+            if (StringUtil.isNumeric(strMaxD))
             {
-                // Convert.ToInt16 overflows above 32767; isNumberic only checks for digits, not
+                // Convert.ToInt16 overflows above 32767; isNumeric only checks for digits, not
                 // range.
                 return Convert.ToInt16(strMaxD);
             }

@@ -10,7 +10,7 @@ namespace LandaRen
         /// <summary>
         /// Code alphabet with I, O, Q, U and V left out; 21 symbols.
         /// </summary>
-        static char[] character = { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'J', 
+        static char[] codeAlphabet = { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'J', 
 		    'K', 'L', 'M', 'N', 'P', 'R', 'S', 'T', 'W', 'X', 'Y', 'Z' };
 
 
@@ -18,7 +18,7 @@ namespace LandaRen
          /// Only the ASCII digits 0-9 count, the digits Int32.Parse reads. Leading or trailing
          /// spaces make this false.
          /// </summary>
-         public static bool isNumberic(string value)
+         public static bool isNumeric(string value)
          {
              if (value == null || value.Trim() == "")
              {
@@ -39,10 +39,9 @@ namespace LandaRen
         /// <summary>
         /// Doubles every backslash, e.g. C:\a becomes C:\\a.
         /// </summary>
-        public static string doubleFileSeprator(string value)
+        public static string doubleFileSeparator(string value)
          {
-             value = value.Replace("\\", "\\\\");
-             return value;
+             return value.Replace("\\", "\\\\");
          }
 
 
@@ -63,10 +62,7 @@ namespace LandaRen
          {
              if (value == null || value == "")
                  return "";
-             String hexValue = ByteToString(Encoding.UTF8.GetBytes(value));
-             hexValue = "0x" + hexValue;
-
-             return hexValue;
+             return "0x" + ByteToString(Encoding.UTF8.GetBytes(value));
          }
 
          public static String ByteToString(Byte[] buff)
@@ -94,7 +90,7 @@ namespace LandaRen
          /// </summary>
          public static int StrToInt(String value)
          {
-             if (!isNumberic(value))
+             if (!isNumeric(value))
              {
                  return 0;
              }
@@ -111,7 +107,7 @@ namespace LandaRen
              try
              {
                  // Requires exactly eight digits in yyyyMMdd form, e.g. "20240131".
-                 DateTime dt = DateTime.ParseExact(value, "yyyyMMdd", CultureInfo.InvariantCulture);
+                 DateTime.ParseExact(value, "yyyyMMdd", CultureInfo.InvariantCulture);
              }
              catch (Exception)
              {
@@ -162,17 +158,17 @@ namespace LandaRen
                  return "";
              }
 
-             RandomNumberGenerator ramdon = RandomNumberGenerator.Create();
+             RandomNumberGenerator random = RandomNumberGenerator.Create();
              byte[] draw = new byte[1];
              String retStr = "";
              for (int index = 0; index < len; index++)
              {
                  do
                  {
-                     ramdon.GetBytes(draw);
+                     random.GetBytes(draw);
                  }
                  while (draw[0] >= 252);
-                 retStr += character[draw[0] % character.Length];
+                 retStr += codeAlphabet[draw[0] % codeAlphabet.Length];
              }
              return retStr;
          }
@@ -195,10 +191,8 @@ namespace LandaRen
          /// </summary>
          public static DateTime ConvertIntDateTime(long d)
          {
-             DateTime time = DateTime.MinValue;
              DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-             time = startTime.AddSeconds(d);
-             return time;
+             return startTime.AddSeconds(d);
          }
 
          /// <summary>
@@ -209,9 +203,7 @@ namespace LandaRen
          {
              DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1, 0, 0, 0, 0));
 
-             long intResult = (time.Ticks - startTime.Ticks) / 10000; //ms
-
-             return intResult;
+             return (time.Ticks - startTime.Ticks) / TimeSpan.TicksPerMillisecond;
          }
 
 

@@ -118,8 +118,8 @@ namespace LandaRen
                 QuoteArgument(uploadRecord.Filecrc32.ToString()),
                 1,  //snapType
                 1, //ThreadCount
-                StringUtil.doubleFileSeprator(screenFolder),
-                StringUtil.doubleFileSeprator(configFolder));
+                StringUtil.doubleFileSeparator(screenFolder),
+                StringUtil.doubleFileSeparator(configFolder));
 
             string cmd = getUploadS3FileName(uploadRecord.UploadS3Ver);
             _log.Info("Get the uploads3 filename: " + cmd);

@@ -208,8 +208,8 @@ namespace Tests
             Assert.Equal(0, StringUtil.StrToInt(" 5"));
             Assert.Equal(2147483647, StringUtil.StrToInt("2147483647"));
             Assert.Equal(0, StringUtil.StrToInt("\uFF11\uFF12"));
-            Assert.False(StringUtil.isNumberic(""));
-            Assert.True(StringUtil.isNumberic("007"));
+            Assert.False(StringUtil.isNumeric(""));
+            Assert.True(StringUtil.isNumeric("007"));
         }
 
         [Fact]
