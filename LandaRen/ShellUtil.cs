@@ -255,30 +255,30 @@ namespace LandaRen
         {
             DirectoryInfo[] directoryInfoArray = new DirectoryInfo(Environment.SystemDirectory + @"\..\Microsoft.NET\Framework").GetDirectories("v?.?.*");
             string regextext = @"\d{1,}";
-            string strFileNameFromFilePath = "";
-            string strD = "";
-            string strMaxD = "";
+            string strVersion = "";
+            string strMajor = "";
+            string strMaxMajor = "";
             foreach (DirectoryInfo directoryInfo in directoryInfoArray)
             {
-                strFileNameFromFilePath = directoryInfo.Name.Substring(1);
+                strVersion = directoryInfo.Name.Substring(1);
                 Regex re = new Regex(regextext);
-                if (re.IsMatch(strFileNameFromFilePath))
+                if (re.IsMatch(strVersion))
                 {
-                    // If a name has no digits, strD keeps the previous folder's value.
-                    strD = re.Match(strFileNameFromFilePath).ToString();
+                    // If a name has no digits, strMajor keeps the previous folder's value.
+                    strMajor = re.Match(strVersion).ToString();
                 }
                 // Ordinal string comparison, so "10" sorts below "4"; this is correct only while
                 // the major versions are single digits.
-                if (string.Compare(strMaxD, strD) < 0)
+                if (string.Compare(strMaxMajor, strMajor) < 0)
                 {
-                    strMaxD = strD;
+                    strMaxMajor = strMajor;
                 }
             }
-            if (StringUtil.isNumeric(strMaxD))
+            if (StringUtil.isNumeric(strMaxMajor))
             {
                 // Convert.ToInt16 overflows above 32767; isNumeric only checks for digits, not
                 // range.
-                return Convert.ToInt16(strMaxD);
+                return Convert.ToInt16(strMaxMajor);
             }
             return 0;
         }
@@ -433,12 +433,12 @@ namespace LandaRen
         /// Resolves ActivityTracker.exe relative to the working directory and search path, and
         /// passes this process's id as the only argument.
         /// </summary>
-        public static void LunchTimeTracker()
+        public static void LaunchTimeTracker()
         {
             _log.Info("LunchTimeTracker");
             try
             {
-                System.Diagnostics.Process process = System.Diagnostics.Process.Start("ActivityTracker.exe", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
+                System.Diagnostics.Process.Start("ActivityTracker.exe", System.Diagnostics.Process.GetCurrentProcess().Id.ToString());
             }
             catch (Exception e)
             {
