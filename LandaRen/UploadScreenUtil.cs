@@ -116,8 +116,8 @@ namespace LandaRen
                 QuoteArgument(uploadRecord.Screenrecordid.ToString()),
                 QuoteArgument(uploadRecord.LogTime.ToString()),
                 QuoteArgument(uploadRecord.Filecrc32.ToString()),
-                1,  //snapType
-                1, //ThreadCount
+                1, //logging flag
+                1, //trace flag
                 StringUtil.doubleFileSeparator(screenFolder),
                 StringUtil.doubleFileSeparator(configFolder));
 
@@ -234,11 +234,11 @@ namespace LandaRen
         {
             string sNormalScreenShotFile = uploadRecord.ScreenFolder + "screen_" + uploadRecord.LogTime + ".jpg";
             string sThumbScreenShotFile = uploadRecord.ScreenFolder + "screen_" + uploadRecord.LogTime + "_thumb.jpg";
-            string sVedioScreenShotFile = uploadRecord.ScreenFolder + "video_" + uploadRecord.LogTime + ".jpg";
+            string sVideoScreenShotFile = uploadRecord.ScreenFolder + "video_" + uploadRecord.LogTime + ".jpg";
 
             string sCloudNormalScreenShotFile = "screen_" + uploadRecord.Screenrecordid + ".jpg";
             string sCloudThumbScreenShotFile = "screen_thumb_" + uploadRecord.Screenrecordid + ".jpg";
-            string sCloudVedioScreenShotFile = "video_" + uploadRecord.Screenrecordid + ".jpg";
+            string sCloudVideoScreenShotFile = "video_" + uploadRecord.Screenrecordid + ".jpg";
 
             bool bSuccess = false;
 
@@ -252,9 +252,9 @@ namespace LandaRen
                 // 1.
                 bSuccess = ShellUtil.UCloud_Upload(sThumbScreenShotFile, sCloudThumbScreenShotFile, uploadRecord.S3BucketName2) && bSuccess;
             }
-            if (File.Exists(sVedioScreenShotFile))
+            if (File.Exists(sVideoScreenShotFile))
             {
-                bSuccess = ShellUtil.UCloud_Upload(sVedioScreenShotFile, sCloudVedioScreenShotFile, uploadRecord.S3BucketName2) && bSuccess;
+                bSuccess = ShellUtil.UCloud_Upload(sVideoScreenShotFile, sCloudVideoScreenShotFile, uploadRecord.S3BucketName2) && bSuccess;
             }
             return bSuccess;
         }
