@@ -26,7 +26,7 @@ namespace LandaRen
         private TimeSpan _startTime;
         private TimeSpan _endTime;
 
-        public bool ParserConfig(string value)
+        public bool ParseConfig(string value)
         {
             try
             {

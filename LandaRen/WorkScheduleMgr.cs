@@ -57,13 +57,13 @@ namespace LandaRen
         public bool Initialize(string value)
         {
             // The flag is set before the config is parsed. From here on, IsInScheduleTime applies
-            // the config whatever ParserConfig returns.
+            // the config whatever ParseConfig returns.
             _initialized = true;
 
             // The zone list is filled before the config is parsed, so the lookup has entries by
             // the time IsInScheduleTime first converts a time.
             InitTimeZoneList();
-            return _scheduleCfg.ParserConfig(value);
+            return _scheduleCfg.ParseConfig(value);
         }
 
         /// <summary>
