@@ -28,7 +28,7 @@ namespace LandaRen
             // Don't shutdown when the last window is closed. We'll shutdown manually after processing the results window.
             Current.ShutdownMode = ShutdownMode.OnExplicitShutdown;
 
-            AppSettings var = AppSettings.GetInstance();
+            AppSettings.GetInstance();
 
             ClientMgr.GetInstance();
 

@@ -59,7 +59,7 @@ namespace LandaRen
         private bool _debug;
 
         //Uploader to use
-        private string _uploadWSAppAbbr = Config_Const.Attr_Upload_WS_V_HTTP; //Keeping this variable to track the uploader in cart of config change from Preference dialog
+        private string _uploadWSAppAbbr = Config_Const.Attr_Upload_WS_V_HTTP; //Keeping this variable to track the uploader in case of config change from Preference dialog
         private string _uploadWSApp = "procUpload.exe";
 
         private bool _timeTracker_On;
