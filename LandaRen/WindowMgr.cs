@@ -37,12 +37,12 @@ namespace LandaRen
             return getWindowByType(winType) != null;
         }
 
-        public void ActiveWindow(WSWindowType winType)
+        public void ActivateWindow(WSWindowType winType)
         {
             WSWindow win = getWindowByType(winType);
             if (win != null)
             {
-                win.Active();
+                win.Activate();
             }
         }
 
@@ -80,7 +80,7 @@ namespace LandaRen
             set { _obj = value; }
         }
 
-        public void Active()
+        public void Activate()
         {
             if (_obj == null)
             {
